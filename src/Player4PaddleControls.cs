@@ -9,15 +9,15 @@ public class Player4PaddleControls : MonoBehaviour
     public float xMin = -4f;
     public void Update()
     {
-        // j moves toward +x and k toward -x. Holding both keys cancels out.
+        // j moves toward -x and k toward +x. Holding both keys cancels out.
         if (Input.GetKey("j"))
         {
-            transform.Translate(paddleSpeed * Time.deltaTime, 0, 0);
+            transform.Translate(-paddleSpeed * Time.deltaTime, 0, 0);
         }
 
         if (Input.GetKey("k"))
         {
-            transform.Translate(-paddleSpeed * Time.deltaTime, 0, 0);
+            transform.Translate(paddleSpeed * Time.deltaTime, 0, 0);
         }
 
         // Clamping after moving keeps the paddle within xMin and xMax.

@@ -31,17 +31,12 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Where a GUI element would be drawn; nothing is drawn, so it is not kept.
+    /// </summary>
     public struct Rect
     {
-        public float x, y, width, height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public class GameObject : Object

@@ -36,11 +36,12 @@ public class BallSpeedController : MonoBehaviour
             }
         }
         // Reads and clears the flag ballControls sets, so each reset happens once. An
-        // IncreaseSpeed still waiting will later set incSpeed back to true.
+        // IncreaseSpeed still waiting is stopped, so only the new ramp runs.
         if (ballControl.died)
         {
             currentBallSpeed = minBallSpeed;
             ballControl.died = false;
+            StopAllCoroutines();
             incSpeed = true;
         }
     }

@@ -141,6 +141,16 @@ public class GameTests
         Engine.Frame(0.25f);
         Assert.Equal(speed.minBallSpeed, speed.currentBallSpeed);
         Assert.False(ball.died);
+
+        // A point while a step is still waiting starts one ramp, not a second one beside it.
+        Engine.Frame(0.25f);
+        Engine.Frame(2.5f);
+        ball.died = true;
+        Engine.Frame(0.25f);
+        Engine.Frame(0.25f);
+        Engine.Frame(3);
+        Engine.Frame(0.25f);
+        Assert.Equal(speed.minBallSpeed + speed.maxAccel, speed.currentBallSpeed);
     }
 
     [Fact]

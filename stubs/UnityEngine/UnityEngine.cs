@@ -146,7 +146,15 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.Resume(routine);
+            Engine.Resume(this, routine);
+        }
+
+        /// <summary>
+        /// Drops this behaviour's routines that are waiting.
+        /// </summary>
+        public void StopAllCoroutines()
+        {
+            Engine.waiting.RemoveAll(w => w.owner == this);
         }
     }
 
@@ -254,7 +262,7 @@ namespace UnityEngine
         public static readonly List<string> captions = new List<string>(); // drawn in the last frame
         internal static string pendingLevel;
         static double time;
-        static readonly List<(IEnumerator routine, double at)> waiting = new List<(IEnumerator, double)>();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine, double at)> waiting = new List<(MonoBehaviour, IEnumerator, double)>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static List<string> shownCaptions = new List<string>();
 
@@ -285,7 +293,7 @@ namespace UnityEngine
             foreach (var due in waiting.Where(w => w.at <= time).ToList())
             {
                 waiting.Remove(due);
-                Resume(due.routine);
+                Resume(due.owner, due.routine);
             }
             var colliders = Components<Collider>();
             for (var i = 0; i < colliders.Count; i++)
@@ -322,11 +330,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void Resume(IEnumerator routine)
+        internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine.MoveNext())
             {
-                waiting.Add((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+                waiting.Add((owner, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
             }
         }
 

@@ -35,7 +35,6 @@ public class ballControls : MonoBehaviour
     /// </summary>
     public void OnTriggerEnter(Collider other)
     {
-        var movement8 = (BallSpeedController)GetComponent(typeof(BallSpeedController));
         // Paddles 1 and 2 reverse the horizontal direction and paddles 3 and 4 reverse the
         // vertical one, so 1 and 2 are the side paddles and 3 and 4 the top and bottom ones.
         if (other.tag == "paddle1") // These four if commands dictate when the ball hits a paddle once and how it should act
@@ -202,8 +201,7 @@ public class ballControls : MonoBehaviour
         var curSpeedX = xVelocity * Time.deltaTime;
         var curSpeedY = yVelocity * Time.deltaTime;
 
-        BallSpeedController movement8 = null;
-        movement8 = (BallSpeedController)GetComponent(typeof(BallSpeedController));
+        var speedController = (BallSpeedController)GetComponent(typeof(BallSpeedController));
         moveDirX = ballDirX;
         moveDirY = ballDirY;
         if (moveEnabled)
@@ -212,23 +210,23 @@ public class ballControls : MonoBehaviour
             // so the ball always travels on a 45 degree diagonal.
             if (moveDirX && moveDirY) // Dictates velocities of the ball depending on where it're moving to
             {
-                xVelocity = movement8.currentBallSpeed;
-                yVelocity = movement8.currentBallSpeed;
+                xVelocity = speedController.currentBallSpeed;
+                yVelocity = speedController.currentBallSpeed;
             }
             if (!moveDirX && moveDirY)
             {
-                xVelocity = -movement8.currentBallSpeed;
-                yVelocity = movement8.currentBallSpeed;
+                xVelocity = -speedController.currentBallSpeed;
+                yVelocity = speedController.currentBallSpeed;
             }
             if (moveDirX && !moveDirY)
             {
-                xVelocity = movement8.currentBallSpeed;
-                yVelocity = -movement8.currentBallSpeed;
+                xVelocity = speedController.currentBallSpeed;
+                yVelocity = -speedController.currentBallSpeed;
             }
             if (!moveDirX && !moveDirY)
             {
-                xVelocity = -movement8.currentBallSpeed;
-                yVelocity = -movement8.currentBallSpeed;
+                xVelocity = -speedController.currentBallSpeed;
+                yVelocity = -speedController.currentBallSpeed;
             }
             // Translate moves in local space, so rotating the ball object would change its path.
             transform.Translate(curSpeedX, curSpeedY, 0);

@@ -5,7 +5,6 @@ public class Player4Score : MonoBehaviour
 {
     public void Update()
     {
-        var ballControl = (ballControls)GetComponent(typeof(ballControls));
         // The scores are static, so every instance shows the same shared value.
         guiText.text = ballControls.player4Score.ToString();
     }

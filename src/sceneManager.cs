@@ -11,7 +11,6 @@ public class sceneManager : MonoBehaviour
 
     public void Start()
     {
-        var ballControl = (ballControls)GetComponent(typeof(ballControls));
         // The scores are static and persist across scene loads, so they must be reset when each
         // match starts.
         ballControls.player1Score = 0;
@@ -24,7 +23,6 @@ public class sceneManager : MonoBehaviour
 
     public void Update()
     {
-        var ballControl = (ballControls)GetComponent(typeof(ballControls));
         // Scores only ever rise by one, so checking for exactly 10 cannot skip past the winning
         // total.
         if (ballControls.player1Score == 10 || ballControls.player2Score == 10 || ballControls.player3Score == 10 || ballControls.player4Score == 10)

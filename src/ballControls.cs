@@ -21,7 +21,7 @@ public class ballControls : MonoBehaviour
     public float xVelocity = 2.0f;
     public float yVelocity = 2.0f;
     /// <summary>
-    /// Not read by the shown code.
+    /// Not read by any script.
     /// </summary>
     public int yAngle; // The altered angle the ball will bounce after hitting a somewhere other than the center
     public Transform startPos; // Starting position of the ball
